@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopKarticeManager : MonoBehaviour
+{
+    public static ShopItem pressedShopItem;
+}
