@@ -12,7 +12,13 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public static Object Instantiate(Object original) => ((GameObject)original).Copy(original.name + "(Clone)");
+        // A copy of the object with its children, at the original's world position and with no parent
+        public static Object Instantiate(Object original)
+        {
+            GameObject copy = ((GameObject)original).Copy(original.name + "(Clone)");
+            copy.transform.position = ((GameObject)original).transform.position;
+            return copy;
+        }
 
         public static void Destroy(Object obj) => ((GameObject)obj).Remove();
     }
@@ -137,7 +143,6 @@ namespace UnityEngine
             Transform copy = (Transform)base.CopyFor(owner);
             copy.children = new List<Transform>();
             copy.parentTransform = null;
-            copy.localPosition = position;
             return copy;
         }
     }
