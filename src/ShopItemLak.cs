@@ -41,7 +41,7 @@ public class ShopItemLak : ShopItem
                 if (dataItem.price == 0)
                 {
                     farbanjeManager.ChangeMeshBocica(dataItem, itemHolder.transform.GetChild(0).Find("ChinaGlazeLak").GetComponent<Renderer>().material, itemHolder.transform.GetChild(0).Find("ChinaGlazeStaklo").GetComponent<Renderer>().material, itemHolder.transform.GetChild(0).Find("poklopac").GetComponent<Renderer>().material);
-                    farbanjeManager.ChangeColor((Color32)(dataItem.mainColor), dataItem.type);
+                    farbanjeManager.ChangeColor(dataItem.mainColor, dataItem.type);
 
                     base.clikOnMe();
                     Debug.Log("Lakovi: FALSE");
@@ -157,7 +157,6 @@ public class ShopItemLak : ShopItem
     override public void setNativeItem()  //Recimo mozda je odvojena native prodaja, mod
     {
         base.setNativeItem();
-        GameObject nativeManager = GameObject.Find("NativeManager");
         clearItem();
     }
 
