@@ -103,13 +103,13 @@ public class ShopItemPatern : ShopItem
         }
 
 
-        GameObject instancaRinga = (GameObject)Instantiate(GameObject.Find("PaternInstanca"));
-        instancaRinga.transform.parent = itemHolder.transform;
-        instancaRinga.transform.localPosition = new Vector3(0.0f, 0.4f, 0.0f);
+        GameObject instancaPaterna = (GameObject)Instantiate(GameObject.Find("PaternInstanca"));
+        instancaPaterna.transform.parent = itemHolder.transform;
+        instancaPaterna.transform.localPosition = new Vector3(0.0f, 0.4f, 0.0f);
 
-        instancaRinga.transform.Find("Quad").GetComponent<Renderer>().material.SetColor("_node_7", dataItem.mainColor);
-        instancaRinga.transform.Find("Quad").GetComponent<Renderer>().material.SetTextureScale("_node_2", new Vector2(0.1f,0.1f));
-        instancaRinga.transform.Find("Quad").GetComponent<Renderer>().material.SetTextureOffset("_node_2", new Vector2(0.25f * dataItem.texOffsetX + 0.075f, 0.25f * dataItem.texOffsetY + 0.075f));
+        instancaPaterna.transform.Find("Quad").GetComponent<Renderer>().material.SetColor("_node_7", dataItem.mainColor);
+        instancaPaterna.transform.Find("Quad").GetComponent<Renderer>().material.SetTextureScale("_node_2", new Vector2(0.1f,0.1f));
+        instancaPaterna.transform.Find("Quad").GetComponent<Renderer>().material.SetTextureOffset("_node_2", new Vector2(0.25f * dataItem.texOffsetX + 0.075f, 0.25f * dataItem.texOffsetY + 0.075f));
     
     }
 

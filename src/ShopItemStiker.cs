@@ -90,12 +90,12 @@ public class ShopItemStiker : ShopItem
             GetComponent<SpriteRenderer>().sprite = spriteCena;
         }
 
-        GameObject instancaRinga = (GameObject)Instantiate(GameObject.Find("StikerInstanca"));
-        instancaRinga.transform.parent = itemHolder.transform;
-        instancaRinga.transform.localPosition = new Vector3(0.0f, 0.33f, - 0.3f);
-        instancaRinga.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
+        GameObject instancaStikera = (GameObject)Instantiate(GameObject.Find("StikerInstanca"));
+        instancaStikera.transform.parent = itemHolder.transform;
+        instancaStikera.transform.localPosition = new Vector3(0.0f, 0.33f, - 0.3f);
+        instancaStikera.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
     
-        instancaRinga.GetComponent<Stiker>().SetStiker(dataItem);
+        instancaStikera.GetComponent<Stiker>().SetStiker(dataItem);
 
     }
 
