@@ -73,7 +73,7 @@ public class ShopItemPatern : ShopItem
                 ShowBuyHolder();
             }
 
-            //Ako sam cliknuo da kupim a to dugme je veæ prikazano a neko drugo dugme je pritisnuto znaci da treba da sklonim pritisnuto i otvorim novo
+            //Ako sam cliknuo da kupim a to dugme je već prikazano a neko drugo dugme je pritisnuto znaci da treba da sklonim pritisnuto i otvorim novo
             else if (ShopKarticeManager.pressedShopItem != this)
             {
                 //Sklonim pritisnuto tj prethodno dugme

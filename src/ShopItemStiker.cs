@@ -60,7 +60,7 @@ public class ShopItemStiker : ShopItem
                 ShowBuyHolder();
             }
 
-            //Ako sam cliknuo da kupim a to dugme je veæ prikazano a neko drugo dugme je pritisnuto znaci da treba da sklonim pritisnuto i otvorim novo
+            //Ako sam cliknuo da kupim a to dugme je već prikazano a neko drugo dugme je pritisnuto znaci da treba da sklonim pritisnuto i otvorim novo
             else if (ShopKarticeManager.pressedShopItem != this)
             {
                 //Sklonim pritisnuto tj prethodno dugme
